@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Reflection;
-using DSSLogger.Logger;
 
 namespace VRModuleLib.Dictation
 {
@@ -89,7 +88,7 @@ namespace VRModuleLib.Dictation
                     DnsPlaybackToken playback = _playbackTokens.FindToken(_playbackDaemon.ElapsedTime);
                     if(playback != null && PlaybackNowPlaying != null)
                         PlaybackNowPlaying(this, 
-                            new PlaybackEventArgs(playback.Start, playback.Count));
+                            new PlaybackEventArgs(playback.Start, playback.NumChars));
                 }
             }
             catch(Exception ex)

@@ -36,28 +36,41 @@ namespace VRModuleLib.Dictation
                {
                     // Creating by CLSID binds late to whichever engine is registered on the
                     // machine, so a missing registration throws here.
-                    _dnsEngineControl = (DgnEngineControl)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("DE2DB781-BE83-11D1-A572-006008AAC4E2")));
+                    _dnsEngineControl = (DgnEngineControl)CreateFromCLSID(new Guid("DE2DB781-BE83-11D1-A572-006008AAC4E2"));
                }
 
 
                if (_dnsDictEdit == null)
                {
-                    _dnsDictEdit = (DgnDictCustom)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("A0E850E3-91DB-11D1-96DC-0080C72FD13C")));
+                    _dnsDictEdit = (DgnDictCustom)CreateFromCLSID(new Guid("A0E850E3-91DB-11D1-96DC-0080C72FD13C"));
                }
 
                if (_dnsMicBtn == null)
                {
-                    _dnsMicBtn = (DgnMicBtn)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("9A809F62-4A46-11D1-A48F-00A024A3A678")));
+                    _dnsMicBtn = (DgnMicBtn)CreateFromCLSID(new Guid("9A809F62-4A46-11D1-A48F-00A024A3A678"));
                }
 
                // has to be for both
                if (_dnsVoiceCmd == null)
                {
-                    _dnsVoiceCmd = (DgnVoiceCmd)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("607FC1B2-70AE-11D1-A49F-00A024A3A678")));
+                    _dnsVoiceCmd = (DgnVoiceCmd)CreateFromCLSID(new Guid("607FC1B2-70AE-11D1-A49F-00A024A3A678"));
                }
 
                // Create the event hub
                _eventHub = new EventHub();
+               _eventHub.RegisterEvents();
+          }
+
+          /// <summary>
+          /// Creates the object of the class registered for the CLSID. Where no class is registered
+          /// (no COM on the machine), the class of this assembly whose Guid is the CLSID is used.
+          /// </summary>
+          private static object CreateFromCLSID(Guid clsid)
+          {
+               Type comType = Type.GetTypeFromCLSID(clsid);
+               if (comType == null)
+                    comType = Array.Find(typeof(DnsShared).Assembly.GetTypes(), t => t.IsClass && t.GUID == clsid);
+               return Activator.CreateInstance(comType);
           }
 
           #region Accessors

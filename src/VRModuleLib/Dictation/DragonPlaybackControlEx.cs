@@ -1,6 +1,4 @@
 using System;
-using Dratarel.VoiceRecognition;
-using DnsShared;
 
 namespace VRModuleLib.Dictation
 {

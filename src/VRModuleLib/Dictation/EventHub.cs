@@ -435,6 +435,48 @@ namespace VRModuleLib.Dictation
           #endregion
 
 
+          #region Registration
+          /// <summary>
+          /// Attaches the handlers below to the events of the engine's objects in DnsShared.
+          /// </summary>
+          public void RegisterEvents()
+          {
+               DnsShared.DNSEngineControl.DialogClosed += new DgnDialogClosedEventHandler(DNSEngineControl_DialogClosed);
+               DnsShared.DNSEngineControl.SpeakerChanged += new DgnEventHandler(DNSEngineControl_SpeakerChanged);
+               DnsShared.DNSEngineControl.SpeakerClosing += new DgnEventHandler(DNSEngineControl_SpeakerClosing);
+               DnsShared.DNSEngineControl.UtteranceBegin += new DgnEventHandler(DNSEngineControl_UtteranceBegin);
+               DnsShared.DNSEngineControl.UtteranceEnd += new DgnEventHandler(DNSEngineControl_UtteranceEnd);
+               DnsShared.DNSMicBtnEvent.MicState += new DgnMicStateEventHandler(EventHub_MicState);
+               DnsShared.DNSDictEdit.PlaybackBeginning += new DgnEventHandler(DNSDictEdit_PlaybackBeginning);
+               DnsShared.DNSDictEdit.PlaybackStopped += new DgnEventHandler(DNSDictEdit_PlaybackStopped);
+               DnsShared.DNSDictEdit.PlaybackNowPlaying += new DgnPlaybackNowPlayingEventHandler(DNSDictEdit_PlaybackNowPlaying);
+               DnsShared.DNSDictEdit.GetChanges += new DgnGetChangesEventHandler(DNSDictEdit_GetChanges);
+               DnsShared.DNSDictEdit.MakeChanges += new DgnMakeChangesEventHandler(DNSDictEdit_MakeChanges);
+               DnsShared.DNSVoiceCmd.ActionComplete += new DgnActionCompleteEventHandler(DNSVoiceCmd_ActionComplete);
+               DnsShared.DNSVoiceCmd.CommandRecognize += new DgnCommandRecognizeEventHandler(DNSVoiceCmd_CommandRecognize);
+          }
+
+          /// <summary>
+          /// Detaches what RegisterEvents attached.
+          /// </summary>
+          public void UnRegisterEvents()
+          {
+               DnsShared.DNSEngineControl.DialogClosed -= new DgnDialogClosedEventHandler(DNSEngineControl_DialogClosed);
+               DnsShared.DNSEngineControl.SpeakerChanged -= new DgnEventHandler(DNSEngineControl_SpeakerChanged);
+               DnsShared.DNSEngineControl.SpeakerClosing -= new DgnEventHandler(DNSEngineControl_SpeakerClosing);
+               DnsShared.DNSEngineControl.UtteranceBegin -= new DgnEventHandler(DNSEngineControl_UtteranceBegin);
+               DnsShared.DNSEngineControl.UtteranceEnd -= new DgnEventHandler(DNSEngineControl_UtteranceEnd);
+               DnsShared.DNSMicBtnEvent.MicState -= new DgnMicStateEventHandler(EventHub_MicState);
+               DnsShared.DNSDictEdit.PlaybackBeginning -= new DgnEventHandler(DNSDictEdit_PlaybackBeginning);
+               DnsShared.DNSDictEdit.PlaybackStopped -= new DgnEventHandler(DNSDictEdit_PlaybackStopped);
+               DnsShared.DNSDictEdit.PlaybackNowPlaying -= new DgnPlaybackNowPlayingEventHandler(DNSDictEdit_PlaybackNowPlaying);
+               DnsShared.DNSDictEdit.GetChanges -= new DgnGetChangesEventHandler(DNSDictEdit_GetChanges);
+               DnsShared.DNSDictEdit.MakeChanges -= new DgnMakeChangesEventHandler(DNSDictEdit_MakeChanges);
+               DnsShared.DNSVoiceCmd.ActionComplete -= new DgnActionCompleteEventHandler(DNSVoiceCmd_ActionComplete);
+               DnsShared.DNSVoiceCmd.CommandRecognize -= new DgnCommandRecognizeEventHandler(DNSVoiceCmd_CommandRecognize);
+          }
+          #endregion
+
           #region DNSEngineControl
           /// <summary>
           /// The state is forwarded by value, so subscribers cannot change the engine's ref

@@ -1,5 +1,3 @@
-using DSSLogger.Logger;
-
 namespace VRModuleLib.Dictation
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
-using DnsShared;
-using Dratarel.VoiceRecognition;
+using static VRModuleLib.Dictation.DnsShared;
 
 namespace VRModuleLib.Dictation
 {

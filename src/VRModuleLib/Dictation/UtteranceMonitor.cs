@@ -1,5 +1,4 @@
 using System;
-using DSSLogger.Logger;
 
 namespace VRModuleLib.Dictation
 {

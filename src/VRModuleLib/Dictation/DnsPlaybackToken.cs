@@ -4,7 +4,7 @@ namespace VRModuleLib.Dictation
     /// Holds the start index, character count and duration of one playback span; all three stay
     /// settable after construction.
     /// </summary>
-    internal class PlaybackInfo
+    public class DnsPlaybackToken
     {
         private int _nDuration;
         private int _nStart;
@@ -13,7 +13,7 @@ namespace VRModuleLib.Dictation
         /// <summary>
         /// The duration is the last parameter, although it is assigned first.
         /// </summary>
-        public PlaybackInfo (int nStart, int nNumChars, int nDuration)
+        public DnsPlaybackToken (int nStart, int nNumChars, int nDuration)
         {
             _nDuration = nDuration;
             _nStart = nStart;
