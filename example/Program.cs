@@ -53,8 +53,15 @@ namespace Example
                 speaker = Speaker.CreateInstance(strSpeaker);
             }
             Topic topic = Topic.CreateInSystem(strTopic, speaker, Topic.CreateInstance("General"));
-            Console.WriteLine(topic != null ? "Topic {0} created, based on General" : "Topic {0} exists", strTopic);
-            topic = Topic.CreateInstance(strTopic);
+            if (topic != null)
+            {
+                Console.WriteLine("Topic {0} created, based on General", strTopic);
+            }
+            else
+            {
+                Console.WriteLine("Topic {0} exists", strTopic);
+                topic = Topic.CreateInstance(strTopic);
+            }
             Console.WriteLine("Open: {0}", speaker.Open(new ExampleEditor(), topic, new ExampleSource()));
             Console.WriteLine("Current speaker: {0}", new RuntimeInfo().CurrentSpeaker);
 

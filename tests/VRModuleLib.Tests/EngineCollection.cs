@@ -13,6 +13,15 @@ namespace VRModuleLib.Tests
         public const int Timeout = 5000;
 
         /// <summary>
+        /// Tests block pool threads while they wait; enough of them keep the timer callbacks that
+        /// WaitTimer runs on from starting late.
+        /// </summary>
+        static EngineCollection()
+        {
+            ThreadPool.SetMinThreads(16, 16);
+        }
+
+        /// <summary>
         /// The engine, created as a caller creates it, back in Idle with no change pending.
         /// </summary>
         public static IEngineHybrid IdleEngine()

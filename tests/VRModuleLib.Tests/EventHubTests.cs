@@ -82,7 +82,7 @@ namespace VRModuleLib.Tests
         }
 
         [Fact]
-        public void MicStateChangeReachesSubscribersOnlyWhileNotified()
+        public void StopCurrentActivityTurnsTheMicOffForNotifiedSubscribersAndGoesIdle()
         {
             IEngineHybrid engine = EngineCollection.IdleEngine();
             EventHub hub = DnsShared.EventHub;
@@ -93,12 +93,14 @@ namespace VRModuleLib.Tests
             hub.NotifyMicStateChange = false;
             engine.StopCurrentActivity();
             hub.NotifyMicStateChange = true;
+            engine.ChangeState(EngineStateConstants.RecognitionRunning);
             engine.StopCurrentActivity();
             hub.NotifyMicStateChange = false;
             hub.MicStateChange -= handler;
 
             // 1 is dgnmicOff.
             Assert.Equal(new short[] { 1 }, states);
+            Assert.Equal(EngineStateConstants.Idle, engine.State);
         }
 
         [Fact]

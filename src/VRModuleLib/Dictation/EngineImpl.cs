@@ -59,10 +59,6 @@ namespace VRModuleLib.Dictation
 
         public bool DisableStateChangeMechanism
         {
-            get
-            {
-                return _engineState.Disable;
-            }
             set
             {
                 _engineState.Disable = value;

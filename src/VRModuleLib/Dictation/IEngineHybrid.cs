@@ -15,7 +15,7 @@ namespace VRModuleLib.Dictation
         /// <summary>
         /// While set, every state change request answers true and the state stays.
         /// </summary>
-        bool DisableStateChangeMechanism { get; set; }
+        bool DisableStateChangeMechanism { set; }
 
         /// <summary>
         /// Turns the microphone off and returns the engine to Idle.
