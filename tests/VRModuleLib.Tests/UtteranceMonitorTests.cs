@@ -25,6 +25,18 @@ namespace VRModuleLib.Tests
             return monitor;
         }
 
+        /// <summary>
+        /// Waits for the completion, then long enough for a second one to show.
+        /// </summary>
+        private static void AssertOneCompletionAfterTheTimeOut(List<long> completions)
+        {
+            Assert.True(EngineCollection.WaitUntil(() => completions.Count > 0));
+            Thread.Sleep(TimeOut * 2);
+
+            Assert.Single(completions);
+            Assert.True(completions[0] >= TimeOut - 20);
+        }
+
         [Fact]
         public void UtteranceCompletesOnceAfterTheTimeOut()
         {
@@ -34,11 +46,7 @@ namespace VRModuleLib.Tests
             {
                 DgnPerson.Speak("hello");
                 watch.Start();
-                Assert.True(EngineCollection.WaitUntil(() => completions.Count > 0));
-                Thread.Sleep(TimeOut * 2);
-
-                Assert.Single(completions);
-                Assert.True(completions[0] >= TimeOut - 20);
+                AssertOneCompletionAfterTheTimeOut(completions);
             }
         }
 
@@ -53,11 +61,7 @@ namespace VRModuleLib.Tests
                 Thread.Sleep(TimeOut / 2);
                 DgnPerson.Speak("again");
                 watch.Start();
-                Assert.True(EngineCollection.WaitUntil(() => completions.Count > 0));
-                Thread.Sleep(TimeOut * 2);
-
-                Assert.Single(completions);
-                Assert.True(completions[0] >= TimeOut - 20);
+                AssertOneCompletionAfterTheTimeOut(completions);
             }
         }
 

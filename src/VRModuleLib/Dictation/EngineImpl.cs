@@ -143,20 +143,28 @@ namespace VRModuleLib.Dictation
             return result;
         }
 
+        /// <summary>
+        /// Asks the engine about the open speaker; false with no speaker open or on a refusal.
+        /// </summary>
+        private bool QueryOpenSpeaker(string strMethod, Func<string, bool> query)
+        {
+            bool bResult = false;
+            Call(strMethod, () =>
+            {
+                string strSpeaker = DnsShared.DNSEngineControl.Speaker;
+                bResult = strSpeaker != "" && query(strSpeaker);
+            });
+            return bResult;
+        }
+
         public bool IsAudioSetupCompleted()
         {
-            bool bCompleted = false;
-            Call("IsAudioSetupCompleted", () => bCompleted = DnsShared.DNSEngineControl.Speaker != "" &&
-                                                             DnsShared.DNSEngineControl.UserAudioSetupCompleted(DnsShared.DNSEngineControl.Speaker));
-            return bCompleted;
+            return QueryOpenSpeaker("IsAudioSetupCompleted", strSpeaker => DnsShared.DNSEngineControl.UserAudioSetupCompleted(strSpeaker));
         }
 
         public bool IsDictationSourceTrained()
         {
-            bool bTrained = false;
-            Call("IsDictationSourceTrained", () => bTrained = DnsShared.DNSEngineControl.Speaker != "" &&
-                                                              DnsShared.DNSEngineControl.UserDictationSourceTrained(DnsShared.DNSEngineControl.Speaker));
-            return bTrained;
+            return QueryOpenSpeaker("IsDictationSourceTrained", strSpeaker => DnsShared.DNSEngineControl.UserDictationSourceTrained(strSpeaker));
         }
 
         public ResultCode TopicDelete(string strSpeakerName, string strTopicName)
