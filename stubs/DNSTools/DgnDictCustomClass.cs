@@ -1,6 +1,8 @@
 // Stand-in for the DNS engine's COM object DgnDictCustom, in memory: plays a span of the text back
 // on a timer (no audio), in spans of a few characters that each last a per-character time at the
-// current speed, and writes dictated words at the insertion point it keeps with the editor.
+// current speed, and writes dictated words at the insertion point it keeps with the editor. As an
+// engine in its own process does, it raises the playback events on its own threads, and it refuses
+// to play back while the microphone is on.
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -54,6 +56,8 @@ namespace DNSTools
 
         public void PlaybackEx(int Start, int NumChars, int Flags)
         {
+            if (((IDgnMicBtn)DgnPerson.MicBtn).MicState == DgnMicStateConstants.dgnmicOn)
+                throw new COMException("The microphone is on");
             if ((Flags & PlaybackSingleWord) != 0)
                 NumChars = Math.Min(NumChars, SpanChars);
             Play(Start, Start + NumChars);
@@ -68,8 +72,13 @@ namespace DNSTools
                     return;
                 _bPlaying = false;
             }
-            if (PlaybackStopped != null)
-                PlaybackStopped();
+            Thread stopped = new Thread(() =>
+            {
+                if (PlaybackStopped != null)
+                    PlaybackStopped();
+            });
+            stopped.IsBackground = true;
+            stopped.Start();
         }
 
         public void PlaybackAccel()
@@ -111,8 +120,8 @@ namespace DNSTools
         }
 
         /// <summary>
-        /// Raises PlaybackBeginning before it returns; a timer thread then raises PlaybackNowPlaying
-        /// with the spans of [nStart, nEnd), and PlaybackStopped once their time is over.
+        /// A timer thread raises PlaybackBeginning, then PlaybackNowPlaying with the spans of
+        /// [nStart, nEnd), and PlaybackStopped once their time is over.
         /// </summary>
         private void Play(int nStart, int nEnd)
         {
@@ -127,8 +136,6 @@ namespace DNSTools
                 _nPlayEnd = nEnd;
                 _nPlayTick = Environment.TickCount;
             }
-            if (PlaybackBeginning != null)
-                PlaybackBeginning();
 
             Thread timer = new Thread(() => RunPlayback(nGeneration, nStart, nEnd, nCharTime));
             timer.IsBackground = true;
@@ -137,6 +144,9 @@ namespace DNSTools
 
         private void RunPlayback(int nGeneration, int nStart, int nEnd, int nCharTime)
         {
+            if (nGeneration == _nGeneration && PlaybackBeginning != null)
+                PlaybackBeginning();
+
             int nBeginTick = Environment.TickCount;
             DgnNowPlayingInfosClass infos = new DgnNowPlayingInfosClass();
             for (int nSpan = nStart; nSpan < nEnd; nSpan += SpanChars)

@@ -11,6 +11,11 @@ namespace DNSTools
 
         public event DgnMicStateEventHandler MicState;
 
+        public DgnMicBtnClass()
+        {
+            DgnPerson.MicBtn = this;
+        }
+
         DgnMicStateConstants IDgnMicBtn.MicState
         {
             get

@@ -8,6 +8,7 @@ namespace DNSTools
         internal static DgnEngineControlClass EngineControl;
         internal static DgnDictCustomClass DictCustom;
         internal static DgnVoiceCmdClass VoiceCmd;
+        internal static DgnMicBtnClass MicBtn;
 
         /// <summary>
         /// One utterance: UtteranceBegin, the words written at the insertion point, UtteranceEnd.
@@ -32,6 +33,14 @@ namespace DNSTools
         public static void SayCommand(string strCommand)
         {
             VoiceCmd.Recognize(strCommand);
+        }
+
+        /// <summary>
+        /// Clicks the engine's microphone button on.
+        /// </summary>
+        public static void TurnMicOn()
+        {
+            ((IDgnMicBtn)MicBtn).MicState = DgnMicStateConstants.dgnmicOn;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using VRModuleLib.Dictation;
 using Xunit;
 
@@ -16,7 +17,11 @@ namespace VRModuleLib.Tests
             {
                 PlaybackRecorder recorder = new PlaybackRecorder(control);
 
+                // The engine begins on its own thread; the call does not sit out the player's
+                // 3-second wait for that.
+                Stopwatch watch = Stopwatch.StartNew();
                 Assert.Equal(ResultCode.Success, control.Playback(0, Text.Length));
+                Assert.True(watch.ElapsedMilliseconds < 1000);
                 Assert.True(recorder.WaitStopped());
                 Thread.Sleep(200);
 

@@ -1,3 +1,4 @@
+using DNSTools;
 using VRModuleLib.Dictation;
 using Xunit;
 
@@ -55,6 +56,45 @@ namespace VRModuleLib.Tests
                 control.Stop();
                 Assert.Equal(1, recorder.Stopped);
                 Assert.Equal(EngineStateConstants.Idle, engine.State);
+            }
+        }
+
+        [Fact]
+        public void RewindAgainStopsAndTellsSubscribers()
+        {
+            IEngineHybrid engine = EngineCollection.IdleEngine();
+            using (DragonPlaybackControlEx control = new DragonPlaybackControlEx())
+            {
+                PlaybackRecorder recorder = new PlaybackRecorder(control);
+                recorder.OnStopped = () => engine.ChangeState(EngineStateConstants.Idle);
+                control.TextBuffer = Text;
+
+                control.Rewind(Text.Length, 1);
+                control.Rewind(Text.Length, 1);
+                Assert.Equal(1, recorder.Stopped);
+                Assert.Equal(EngineStateConstants.Idle, engine.State);
+            }
+        }
+
+        [Fact]
+        public void PlaybackAndFastForwardReportTheEngineRefusingToPlay()
+        {
+            IEngineHybrid engine = EngineCollection.IdleEngine();
+            using (DragonPlaybackControlEx control = new DragonPlaybackControlEx())
+            {
+                control.TextBuffer = Text;
+                DgnPerson.TurnMicOn();
+                try
+                {
+                    Assert.Equal(ResultCode.Failed, control.Playback(0, Text.Length));
+                    Assert.Equal(EngineStateConstants.Idle, engine.State);
+                    Assert.Equal(ResultCode.Failed, control.FastForward(0, Text.Length));
+                    Assert.Equal(EngineStateConstants.Idle, engine.State);
+                }
+                finally
+                {
+                    engine.StopCurrentActivity();
+                }
             }
         }
 

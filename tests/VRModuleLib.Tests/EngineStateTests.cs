@@ -26,7 +26,7 @@ namespace VRModuleLib.Tests
         {
             EngineState state = new EngineState();
             Assert.False(state.DismissStateChange());
-            Assert.False(state.InitiateStateChange(EngineStateConstants.RecognitionPending));
+            Assert.False(state.InitiateStateChange(EngineStateConstants.Idle));
 
             Assert.True(state.InitiateStateChange(EngineStateConstants.RecognitionRunning));
             Assert.False(state.InitiateStateChange(EngineStateConstants.PlaybackRunning));
@@ -36,6 +36,15 @@ namespace VRModuleLib.Tests
             Assert.True(state.InitiateStateChange(EngineStateConstants.RecognitionPending));
             Assert.True(state.DismissStateChange());
             Assert.True(state.InitiateStateChange(EngineStateConstants.Idle));
+        }
+
+        [Fact]
+        public void IdleAndPendingRecognitionReachEachOther()
+        {
+            EngineState state = new EngineState();
+
+            Assert.True(state.ChangeState(EngineStateConstants.RecognitionPending));
+            Assert.True(state.ChangeState(EngineStateConstants.Idle));
         }
 
         [Fact]

@@ -26,6 +26,8 @@ namespace VRModuleLib.Tests
                 mic.Mute = true;
                 Assert.Equal(new[] { 0, 0 }, Volumes());
 
+                // Muting again keeps the levels saved by the first mute.
+                mic.Mute = true;
                 mic.Mute = false;
                 Assert.Equal(new[] { 40000, 30000 }, Volumes());
             }

@@ -19,7 +19,7 @@ namespace VRModuleLib.Dictation
         private const	int		DefaultSyncWaitTime		= 3000;
         private ManualResetEvent				_evPlaybackBeginSync;
         private ManualResetEvent 				_evPlaybackStopSync;
-        private	bool			_bDisableEvents;
+        private	volatile bool	_bDisableEvents;
         private PlayerState		_eState;
         private PlaybackDaemon	      			_playbackDaemon;
 		
@@ -85,7 +85,11 @@ namespace VRModuleLib.Dictation
             {
                 if(_playbackTokens != null && _playbackTokens.Count > 0)
                 {
-                    DnsPlaybackToken playback = _playbackTokens.FindToken(_playbackDaemon.ElapsedTime);
+                    DnsPlaybackToken playback;
+                    lock(this)
+                    {
+                        playback = _playbackTokens.FindToken(_playbackDaemon.ElapsedTime);
+                    }
                     if(playback != null && PlaybackNowPlaying != null)
                         PlaybackNowPlaying(this, 
                             new PlaybackEventArgs(playback.Start, playback.NumChars));
@@ -131,16 +135,17 @@ namespace VRModuleLib.Dictation
             _bDisableEvents = false;
         }
         /// <summary>
-        /// The stop signal is set before the disabled check, so PlaybackStop's wait is released
-        /// even while events are suppressed.
+        /// The disabled flag is read and the stop signal set before the lock is taken: PlaybackStop
+        /// holds the lock while it waits for this signal, so a callback on another thread neither
+        /// stalls that wait nor misses the suppression it falls under.
         /// </summary>
         private void _editor_PlaybackStopped()
         {
+            bool bDisableEvents = _bDisableEvents;
+            _evPlaybackStopSync.Set();
             lock(this)
             {
-                _evPlaybackStopSync.Set();
-
-                if(_bDisableEvents)
+                if(bDisableEvents)
                 {
                     LogEvent("Playback Stopped event : EventsDisabled");
                     return;
@@ -153,15 +158,16 @@ namespace VRModuleLib.Dictation
             }
         }
         /// <summary>
-        /// Sets the begin signal regardless of suppression; the playback calls wait on it.
+        /// Sets the begin signal regardless of suppression, before taking the lock that the playback
+        /// calls hold while they wait on it.
         /// </summary>
         private void _editor_PlaybackBeginning()
         {
+            bool bDisableEvents = _bDisableEvents;
+            _evPlaybackBeginSync.Set();
             lock(this)
             {
-                _evPlaybackBeginSync.Set();
-
-                if(_bDisableEvents)
+                if(bDisableEvents)
                 {
                     ProcessPlaybackBeginning_EvDisable();
                     LogEvent("Playback beginning event : EventsDisabled");
@@ -249,8 +255,8 @@ namespace VRModuleLib.Dictation
                     DnsShared.DNSDictEdit.PlaybackEx(nStart, nLength, 
                         (int)(DnsPlayback.StartTTSAtTextStart | DnsPlayback.DisplaySelection));
                     _playbackDaemon.Resume();
-                    // The wait happens while holding the lock; engine callbacks that arrive on
-                    // another thread block on the same lock, so the timeout is what ends the wait.
+                    // The wait happens while holding the lock; an engine callback on another
+                    // thread signals before it takes the lock, so the callback ends the wait.
                     _evPlaybackBeginSync.WaitOne(DefaultSyncWaitTime);
                     EnableEvents();
                 }	
@@ -258,6 +264,8 @@ namespace VRModuleLib.Dictation
             catch(Exception ex)
             {
                 eResult = ResultCode.Failed;
+                EnableEvents();
+                _eState = PlayerState.Stopped;
                 VRLog.Output(VRLog.LogType.Error, "DnsPlayer", "Playback", ex.Message);
             }
             return eResult;
@@ -285,6 +293,8 @@ namespace VRModuleLib.Dictation
             catch(Exception ex)
             {
                 eResult = ResultCode.Failed;
+                EnableEvents();
+                _eState = PlayerState.Stopped;
                 VRLog.Output(VRLog.LogType.Error, "DnsPlayer", "PlaybackSingleWord", ex.Message);
             }
             return eResult;
@@ -317,6 +327,7 @@ namespace VRModuleLib.Dictation
             catch(Exception ex)
             {
                 eResult = ResultCode.Failed;
+                EnableEvents();
                 VRLog.Output(VRLog.LogType.Error, "DnsPlayer", "PlaybackStop", ex.Message);
             }
             return eResult;
@@ -348,6 +359,7 @@ namespace VRModuleLib.Dictation
             catch(Exception ex)
             {
                 eResult = ResultCode.Failed;
+                EnableEvents();
                 VRLog.Output(VRLog.LogType.Error, "DnsPlayer", "PlaybackSpeedUp", ex.Message);
             }
             return eResult;
@@ -370,6 +382,7 @@ namespace VRModuleLib.Dictation
             }
             catch(Exception ex)
             {
+                EnableEvents();
                 VRLog.Output(VRLog.LogType.Error, "DnsPlayer", "PlaybackAccelerate", ex.Message);
             }
         }
@@ -395,6 +408,7 @@ namespace VRModuleLib.Dictation
             }
             catch(Exception ex)
             {
+                EnableEvents();
                 VRLog.Output(VRLog.LogType.Error, "DnsPlayer", "PlaybackBrake", ex.Message);
             }
         }

@@ -139,8 +139,6 @@ namespace VRModuleLib.Dictation
           {
                try
                {
-                    // The voice-command object is not released here and stays referenced by its
-                    // static field.
                     if (_dnsMicBtn != null)
                     {
                          // marshal by value object
@@ -159,6 +157,11 @@ namespace VRModuleLib.Dictation
                          Marshal.FinalReleaseComObject(_dnsEngineControl);
                     }
 
+                    if (_dnsVoiceCmd != null)
+                    {
+                         Marshal.FinalReleaseComObject(_dnsVoiceCmd);
+                    }
+
                     // The collect and finalizer wait run any outstanding wrapper finalizers before
                     // the fields are cleared.
                     GC.Collect();
@@ -169,6 +172,7 @@ namespace VRModuleLib.Dictation
                     _dnsMicBtn = null;
                     _dnsDictEdit = null;
                     _dnsEngineControl = null;
+                    _dnsVoiceCmd = null;
                }
                catch (Exception oException)
                {

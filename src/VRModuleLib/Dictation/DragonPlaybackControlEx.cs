@@ -152,8 +152,8 @@ namespace VRModuleLib.Dictation
             lock (this)
             {
                 // A negative start or a length of zero or less does nothing and still returns
-                // Success, and so does any engine state without a case below; the result is
-                // Success on every path.
+                // Success, and so does any engine state without a case below; otherwise the
+                // result is the wrapped control's.
                 if (nStart >= 0 && nLength > 0)
                 {
                     switch (this._engInst.State)
@@ -163,7 +163,7 @@ namespace VRModuleLib.Dictation
                             // engine never stays in PlaybackRunning without audio playing.
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackRunning))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Playback(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Playback(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -177,7 +177,7 @@ namespace VRModuleLib.Dictation
                             // fails.
                             if (this._engInst.InitiateStateChange(EngineStateConstants.Idle))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Stop())
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Stop()))
                                 {
                                     _engInst.DismissStateChange();
                                 }
@@ -188,7 +188,7 @@ namespace VRModuleLib.Dictation
                         case EngineStateConstants.Idle:
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackRunning))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Playback(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Playback(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -199,7 +199,7 @@ namespace VRModuleLib.Dictation
                         case EngineStateConstants.PlaybackFastForward:
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackRunning))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Playback(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Playback(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -220,7 +220,7 @@ namespace VRModuleLib.Dictation
 
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackRunning))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Playback(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Playback(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -258,7 +258,7 @@ namespace VRModuleLib.Dictation
                             // and reverts the state if the wrapped control reports failure.
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackFastForward))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.FastForward(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.FastForward(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -269,7 +269,7 @@ namespace VRModuleLib.Dictation
                         case EngineStateConstants.PlaybackRunning:
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackFastForward))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.FastForward(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.FastForward(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -280,7 +280,7 @@ namespace VRModuleLib.Dictation
                         case EngineStateConstants.Idle:
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackFastForward))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.FastForward(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.FastForward(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -293,7 +293,7 @@ namespace VRModuleLib.Dictation
                             // and stops playback.
                             if (this._engInst.InitiateStateChange(EngineStateConstants.Idle))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Stop())
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Stop()))
                                 {
                                     _engInst.DismissStateChange();
                                 }
@@ -311,7 +311,7 @@ namespace VRModuleLib.Dictation
 
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackFastForward))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.FastForward(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.FastForward(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -348,7 +348,7 @@ namespace VRModuleLib.Dictation
                         case EngineStateConstants.PlaybackRunning:
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackFastRewind))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Rewind(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Rewind(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -359,7 +359,7 @@ namespace VRModuleLib.Dictation
                         case EngineStateConstants.PlaybackFastForward:
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackFastRewind))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Rewind(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Rewind(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -368,14 +368,13 @@ namespace VRModuleLib.Dictation
                             break;
 
                         case EngineStateConstants.PlaybackFastRewind:
-                            // A second rewind request while rewinding stops playback; this case
-                            // uses ChangeState and RevertState, where the other toggles use
-                            // InitiateStateChange and DismissStateChange.
-                            if (this._engInst.ChangeState(EngineStateConstants.Idle))
+                            // A second rewind request while rewinding stops playback, leaving the
+                            // change to Idle pending as the other toggles do.
+                            if (this._engInst.InitiateStateChange(EngineStateConstants.Idle))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Stop())
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Stop()))
                                 {
-                                    _engInst.RevertState();
+                                    _engInst.DismissStateChange();
                                 }
                             }
 
@@ -384,7 +383,7 @@ namespace VRModuleLib.Dictation
                         case EngineStateConstants.Idle:
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackFastRewind))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Rewind(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Rewind(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }
@@ -402,7 +401,7 @@ namespace VRModuleLib.Dictation
 
                             if (this._engInst.ChangeState(EngineStateConstants.PlaybackFastRewind))
                             {
-                                if (ResultCode.Success != _dnsPlaybackControl.Rewind(nStart, nLength))
+                                if (ResultCode.Success != (result = _dnsPlaybackControl.Rewind(nStart, nLength)))
                                 {
                                     _engInst.RevertState();
                                 }

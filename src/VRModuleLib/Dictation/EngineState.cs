@@ -113,6 +113,7 @@ namespace VRModuleLib.Dictation
 
 			m_stateMatrix[0, 1] = true;
 			m_stateMatrix[0, 4] = true;
+			m_stateMatrix[0, 5] = true;
 			m_stateMatrix[0, 7] = true;
 			m_stateMatrix[0, 8] = true;
 			m_stateMatrix[0, 9] = true;

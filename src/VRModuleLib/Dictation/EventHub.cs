@@ -489,12 +489,7 @@ namespace VRModuleLib.Dictation
                if (!_bMicStateChange)
                     return;
 
-               // The delegate field is read twice, at the null check and at the call, so a removal
-               // on another thread in between could leave it null at the call.
-               if (this._onMicStateChange != null)
-               {
-                    this._onMicStateChange(NewState);
-               }
+               this._onMicStateChange?.Invoke(NewState);
           }
 
           /// <summary>
@@ -502,66 +497,42 @@ namespace VRModuleLib.Dictation
           /// </summary>
           private void DNSEngineControl_DialogClosed(ref DgnDialogConstants Dialog, ref int ExitCode)
           {
-               if (this._onDialogClosed != null)
-               {
-                    this._onDialogClosed(ref Dialog, ref ExitCode);
-               }
+               this._onDialogClosed?.Invoke(ref Dialog, ref ExitCode);
           }
 
           private void DNSEngineControl_SpeakerChanged()
           {
-               if (this._onSpeakerChange != null)
-               {
-                    this._onSpeakerChange();
-               }
+               this._onSpeakerChange?.Invoke();
           }
 
           private void DNSEngineControl_SpeakerClosing()
           {
-               if (this._onSpeakerClosing != null)
-               {
-                    this._onSpeakerClosing();
-               }
+               this._onSpeakerClosing?.Invoke();
           }
 
           private void DNSDictEdit_PlaybackBeginning()
           {
-               if (this._onPlaybackBeginning != null)
-               {
-                    this._onPlaybackBeginning();
-               }
+               this._onPlaybackBeginning?.Invoke();
           }
 
           private void DNSDictEdit_PlaybackStopped()
           {
-               if (this._onPlaybackStopped != null)
-               {
-                    this._onPlaybackStopped();
-               }
+               this._onPlaybackStopped?.Invoke();
           }
 
           private void DNSDictEdit_PlaybackNowPlaying(ref DgnNowPlayingInfos PlayInfos)
           {
-               if (this._onPlaybackNowPlaying != null)
-               {
-                    this._onPlaybackNowPlaying(ref PlayInfos);
-               }
+               this._onPlaybackNowPlaying?.Invoke(ref PlayInfos);
           }
 
           private void DNSEngineControl_UtteranceBegin()
           {
-               if (this._onUtteranceBegin != null)
-               {
-                    this._onUtteranceBegin();
-               }
+               this._onUtteranceBegin?.Invoke();
           }
 
           private void DNSEngineControl_UtteranceEnd()
           {
-               if (this._onUtteranceEnd != null)
-               {
-                    this._onUtteranceEnd();
-               }
+               this._onUtteranceEnd?.Invoke();
           }
 
           /// <summary>
@@ -570,10 +541,7 @@ namespace VRModuleLib.Dictation
           /// </summary>
           private void DNSVoiceCmd_ActionComplete(ref int ID, ref bool Aborted)
           {
-               if (this._onScriptExecuted != null)
-               {
-                    this._onScriptExecuted();
-               }
+               this._onScriptExecuted?.Invoke();
           }
 
           /// <summary>
@@ -593,10 +561,7 @@ namespace VRModuleLib.Dictation
           private void DNSDictEdit_GetChanges(ref bool HaveChanges, ref int Start, ref int NumChars, ref string Text, ref int SelStart,
                                               ref int SelNumChars, ref int VisibleStart, ref int VisibleNumChars)
           {
-               if (this._onGetChanges != null)
-               {
-                    this._onGetChanges(ref HaveChanges, ref Start, ref NumChars, ref Text, ref SelStart, ref SelNumChars, ref VisibleStart, ref VisibleNumChars);
-               }
+               this._onGetChanges?.Invoke(ref HaveChanges, ref Start, ref NumChars, ref Text, ref SelStart, ref SelNumChars, ref VisibleStart, ref VisibleNumChars);
           }
 
           /// <summary>
@@ -605,10 +570,7 @@ namespace VRModuleLib.Dictation
           /// </summary>
           private void DNSDictEdit_MakeChanges(ref int Start, ref int NumChars, ref string Text, ref int SelStart, ref int SelNumChars)
           {
-               if (this._onMakeChanges != null)
-               {
-                    this._onMakeChanges(ref Start, ref NumChars, ref Text, ref SelStart, ref SelNumChars);
-               }
+               this._onMakeChanges?.Invoke(ref Start, ref NumChars, ref Text, ref SelStart, ref SelNumChars);
           }
           #endregion
      }

@@ -21,6 +21,7 @@ namespace VRModuleLib.Dictation
           /// Defaults to true, so if reading the OS version fails the XP mixer path is used.
           /// </summary>
           private bool _bOSWindowsXp = true;
+          private bool _bMuted;
 
           #endregion
 
@@ -40,8 +41,8 @@ namespace VRModuleLib.Dictation
           }
 
           /// <summary>
-          /// Setting true saves the current levels and mutes; setting false restores them. Two true
-          /// sets in a row save the already-zero levels, and a later restore then writes back zero.
+          /// Setting true saves the current levels and mutes; setting false restores them. A true
+          /// set while already muted keeps the levels saved before.
           /// </summary>
           public bool Mute
           {
@@ -139,10 +140,15 @@ namespace VRModuleLib.Dictation
           {
                try
                {
+                    // Muting again would save the zeroed levels over the ones to restore.
+                    if (bMute && _bMuted)
+                         return;
+
                     if (_bOSWindowsXp)
                          MuteMicXp(bMute);
                     else
                          MuteMicVista(bMute);
+                    _bMuted = bMute;
                }
                catch (Exception ex)
                {
