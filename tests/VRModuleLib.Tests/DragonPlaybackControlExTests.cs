@@ -56,22 +56,11 @@ namespace VRModuleLib.Tests
                 control.Stop();
                 Assert.Equal(1, recorder.Stopped);
                 Assert.Equal(EngineStateConstants.Idle, engine.State);
-            }
-        }
 
-        [Fact]
-        public void RewindAgainStopsAndTellsSubscribers()
-        {
-            IEngineHybrid engine = EngineCollection.IdleEngine();
-            using (DragonPlaybackControlEx control = new DragonPlaybackControlEx())
-            {
-                PlaybackRecorder recorder = new PlaybackRecorder(control);
-                recorder.OnStopped = () => engine.ChangeState(EngineStateConstants.Idle);
-                control.TextBuffer = Text;
-
+                // A second rewind stops, and subscribers hear it like a stop.
                 control.Rewind(Text.Length, 1);
                 control.Rewind(Text.Length, 1);
-                Assert.Equal(1, recorder.Stopped);
+                Assert.Equal(2, recorder.Stopped);
                 Assert.Equal(EngineStateConstants.Idle, engine.State);
             }
         }
