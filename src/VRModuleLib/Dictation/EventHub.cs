@@ -24,36 +24,36 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsMicStateChangeEventHandler EventHandler = this._onMicStateChange;
-                    DnsMicStateChangeEventHandler MicStateChangeEventHandler;
+                    DnsMicStateChangeEventHandler current = this._onMicStateChange;
+                    DnsMicStateChangeEventHandler snapshot;
                     do
                     {
-                         MicStateChangeEventHandler = EventHandler;
-                         DnsMicStateChangeEventHandler MicStateChangeEventHandler1 = (DnsMicStateChangeEventHandler)Delegate.Combine(MicStateChangeEventHandler, value);
+                         snapshot = current;
+                         DnsMicStateChangeEventHandler updated = (DnsMicStateChangeEventHandler)Delegate.Combine(snapshot, value);
                          // CompareExchange writes the combined list only if the field still holds
                          // the snapshot taken above; otherwise it returns the newer list and the
                          // loop retries against it.
-                         EventHandler = Interlocked.CompareExchange<DnsMicStateChangeEventHandler>(ref this._onMicStateChange, MicStateChangeEventHandler1, MicStateChangeEventHandler);
+                         current = Interlocked.CompareExchange<DnsMicStateChangeEventHandler>(ref this._onMicStateChange, updated, snapshot);
                     }
-                    while (EventHandler != MicStateChangeEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsMicStateChangeEventHandler EventHandler = this._onMicStateChange;
-                    DnsMicStateChangeEventHandler MicStateChangeEventHandler;
+                    DnsMicStateChangeEventHandler current = this._onMicStateChange;
+                    DnsMicStateChangeEventHandler snapshot;
                     do
                     {
-                         MicStateChangeEventHandler = EventHandler;
+                         snapshot = current;
                          // Removing a handler that was never added leaves the list unchanged, and
                          // removing the last handler yields null, which the raise methods treat as
                          // having no subscribers.
-                         DnsMicStateChangeEventHandler MicStateChangeEventHandler1 =
-                              (DnsMicStateChangeEventHandler)Delegate.Remove(MicStateChangeEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsMicStateChangeEventHandler>(ref this._onMicStateChange,
-                                                                                                   MicStateChangeEventHandler1,
-                                                                                                   MicStateChangeEventHandler);
+                         DnsMicStateChangeEventHandler updated =
+                              (DnsMicStateChangeEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsMicStateChangeEventHandler>(ref this._onMicStateChange,
+                                                                                              updated,
+                                                                                              snapshot);
                     }
-                    while (EventHandler != MicStateChangeEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -67,35 +67,35 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsDialogClosedEventHandler EventHandler = this._onDialogClosed;
-                    DnsDialogClosedEventHandler DialogClosedEventHandler;
+                    DnsDialogClosedEventHandler current = this._onDialogClosed;
+                    DnsDialogClosedEventHandler snapshot;
                     do
                     {
-                         DialogClosedEventHandler = EventHandler;
-                         DnsDialogClosedEventHandler DialogClosedEventHandler1 =
-                              (DnsDialogClosedEventHandler)Delegate.Combine(DialogClosedEventHandler, value);
+                         snapshot = current;
+                         DnsDialogClosedEventHandler updated =
+                              (DnsDialogClosedEventHandler)Delegate.Combine(snapshot, value);
                          // Retries until no other thread has replaced the list between the read
                          // and the swap.
-                         EventHandler = Interlocked.CompareExchange<DnsDialogClosedEventHandler>(ref this._onDialogClosed,
-                                                                                                 DialogClosedEventHandler1,
-                                                                                                 DialogClosedEventHandler);
+                         current = Interlocked.CompareExchange<DnsDialogClosedEventHandler>(ref this._onDialogClosed,
+                                                                                            updated,
+                                                                                            snapshot);
                     }
-                    while (EventHandler != DialogClosedEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsDialogClosedEventHandler EventHandler = this._onDialogClosed;
-                    DnsDialogClosedEventHandler DialogClosedEventHandler;
+                    DnsDialogClosedEventHandler current = this._onDialogClosed;
+                    DnsDialogClosedEventHandler snapshot;
                     do
                     {
-                         DialogClosedEventHandler = EventHandler;
-                         DnsDialogClosedEventHandler DialogClosedEventHandler1 =
-                              (DnsDialogClosedEventHandler)Delegate.Remove(DialogClosedEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsDialogClosedEventHandler>(ref this._onDialogClosed,
-                                                                                                 DialogClosedEventHandler1,
-                                                                                                 DialogClosedEventHandler);
+                         snapshot = current;
+                         DnsDialogClosedEventHandler updated =
+                              (DnsDialogClosedEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsDialogClosedEventHandler>(ref this._onDialogClosed,
+                                                                                            updated,
+                                                                                            snapshot);
                     }
-                    while (EventHandler != DialogClosedEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -108,27 +108,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsEventHandler EventHandler = this._onSpeakerChange;
-                    DnsEventHandler SpeakerChangeEventHandler;
+                    DnsEventHandler current = this._onSpeakerChange;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         SpeakerChangeEventHandler = EventHandler;
-                         DnsEventHandler SpeakerChangeEventHandler1 = (DnsEventHandler)Delegate.Combine(SpeakerChangeEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onSpeakerChange, SpeakerChangeEventHandler1, SpeakerChangeEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onSpeakerChange, updated, snapshot);
                     }
-                    while (EventHandler != SpeakerChangeEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsEventHandler EventHandler = this._onSpeakerChange;
-                    DnsEventHandler SpeakerChangeEventHandler;
+                    DnsEventHandler current = this._onSpeakerChange;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         SpeakerChangeEventHandler = EventHandler;
-                         DnsEventHandler SpeakerChangeEventHandler1 = (DnsEventHandler)Delegate.Remove(SpeakerChangeEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onSpeakerChange, SpeakerChangeEventHandler1, SpeakerChangeEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onSpeakerChange, updated, snapshot);
                     }
-                    while (EventHandler != SpeakerChangeEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -141,27 +141,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsEventHandler EventHandler = this._onSpeakerClosing;
-                    DnsEventHandler SpeakerClosingEventHandler;
+                    DnsEventHandler current = this._onSpeakerClosing;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         SpeakerClosingEventHandler = EventHandler;
-                         DnsEventHandler SpeakerClosingEventHandler1 = (DnsEventHandler)Delegate.Combine(SpeakerClosingEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onSpeakerClosing, SpeakerClosingEventHandler1, SpeakerClosingEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onSpeakerClosing, updated, snapshot);
                     }
-                    while (EventHandler != SpeakerClosingEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsEventHandler EventHandler = this._onSpeakerClosing;
-                    DnsEventHandler SpeakerClosingEventHandler;
+                    DnsEventHandler current = this._onSpeakerClosing;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         SpeakerClosingEventHandler = EventHandler;
-                         DnsEventHandler SpeakerClosingEventHandler1 = (DnsEventHandler)Delegate.Remove(SpeakerClosingEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onSpeakerClosing, SpeakerClosingEventHandler1, SpeakerClosingEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onSpeakerClosing, updated, snapshot);
                     }
-                    while (EventHandler != SpeakerClosingEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -174,27 +174,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsEventHandler EventHandler = this._onPlaybackBeginning;
-                    DnsEventHandler PlaybackBeginningEventHandler;
+                    DnsEventHandler current = this._onPlaybackBeginning;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         PlaybackBeginningEventHandler = EventHandler;
-                         DnsEventHandler PlaybackBeginningEventHandler1 = (DnsEventHandler)Delegate.Combine(PlaybackBeginningEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onPlaybackBeginning, PlaybackBeginningEventHandler1, PlaybackBeginningEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onPlaybackBeginning, updated, snapshot);
                     }
-                    while (EventHandler != PlaybackBeginningEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsEventHandler EventHandler = this._onPlaybackBeginning;
-                    DnsEventHandler PlaybackBeginningEventHandler;
+                    DnsEventHandler current = this._onPlaybackBeginning;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         PlaybackBeginningEventHandler = EventHandler;
-                         DnsEventHandler PlaybackBeginningEventHandler1 = (DnsEventHandler)Delegate.Remove(PlaybackBeginningEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onPlaybackBeginning, PlaybackBeginningEventHandler1, PlaybackBeginningEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onPlaybackBeginning, updated, snapshot);
                     }
-                    while (EventHandler != PlaybackBeginningEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -207,27 +207,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsEventHandler EventHandler = this._onPlaybackStopped;
-                    DnsEventHandler PlaybackStoppedEventHandler;
+                    DnsEventHandler current = this._onPlaybackStopped;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         PlaybackStoppedEventHandler = EventHandler;
-                         DnsEventHandler PlaybackStoppedEventHandler1 = (DnsEventHandler)Delegate.Combine(PlaybackStoppedEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onPlaybackStopped, PlaybackStoppedEventHandler1, PlaybackStoppedEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onPlaybackStopped, updated, snapshot);
                     }
-                    while (EventHandler != PlaybackStoppedEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsEventHandler EventHandler = this._onPlaybackStopped;
-                    DnsEventHandler PlaybackStoppedEventHandler;
+                    DnsEventHandler current = this._onPlaybackStopped;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         PlaybackStoppedEventHandler = EventHandler;
-                         DnsEventHandler PlaybackStoppedEventHandler1 = (DnsEventHandler)Delegate.Remove(PlaybackStoppedEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onPlaybackStopped, PlaybackStoppedEventHandler1, PlaybackStoppedEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onPlaybackStopped, updated, snapshot);
                     }
-                    while (EventHandler != PlaybackStoppedEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -240,27 +240,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsPlaybackNowPlayingEventHandler EventHandler = this._onPlaybackNowPlaying;
-                    DnsPlaybackNowPlayingEventHandler PlaybackNowPlayingEventHandler;
+                    DnsPlaybackNowPlayingEventHandler current = this._onPlaybackNowPlaying;
+                    DnsPlaybackNowPlayingEventHandler snapshot;
                     do
                     {
-                         PlaybackNowPlayingEventHandler = EventHandler;
-                         DnsPlaybackNowPlayingEventHandler PlaybackNowPlayingEventHandler1 = (DnsPlaybackNowPlayingEventHandler)Delegate.Combine(PlaybackNowPlayingEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsPlaybackNowPlayingEventHandler>(ref this._onPlaybackNowPlaying, PlaybackNowPlayingEventHandler1, PlaybackNowPlayingEventHandler);
+                         snapshot = current;
+                         DnsPlaybackNowPlayingEventHandler updated = (DnsPlaybackNowPlayingEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsPlaybackNowPlayingEventHandler>(ref this._onPlaybackNowPlaying, updated, snapshot);
                     }
-                    while (EventHandler != PlaybackNowPlayingEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsPlaybackNowPlayingEventHandler EventHandler = this._onPlaybackNowPlaying;
-                    DnsPlaybackNowPlayingEventHandler PlaybackNowPlayingEventHandler;
+                    DnsPlaybackNowPlayingEventHandler current = this._onPlaybackNowPlaying;
+                    DnsPlaybackNowPlayingEventHandler snapshot;
                     do
                     {
-                         PlaybackNowPlayingEventHandler = EventHandler;
-                         DnsPlaybackNowPlayingEventHandler PlaybackNowPlayingEventHandler1 = (DnsPlaybackNowPlayingEventHandler)Delegate.Remove(PlaybackNowPlayingEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsPlaybackNowPlayingEventHandler>(ref this._onPlaybackNowPlaying, PlaybackNowPlayingEventHandler1, PlaybackNowPlayingEventHandler);
+                         snapshot = current;
+                         DnsPlaybackNowPlayingEventHandler updated = (DnsPlaybackNowPlayingEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsPlaybackNowPlayingEventHandler>(ref this._onPlaybackNowPlaying, updated, snapshot);
                     }
-                    while (EventHandler != PlaybackNowPlayingEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -273,27 +273,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsEventHandler EventHandler = this._onUtteranceBegin;
-                    DnsEventHandler UtteranceBeginEventHandler;
+                    DnsEventHandler current = this._onUtteranceBegin;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         UtteranceBeginEventHandler = EventHandler;
-                         DnsEventHandler UtteranceBeginEventHandler1 = (DnsEventHandler)Delegate.Combine(UtteranceBeginEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onUtteranceBegin, UtteranceBeginEventHandler1, UtteranceBeginEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onUtteranceBegin, updated, snapshot);
                     }
-                    while (EventHandler != UtteranceBeginEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsEventHandler EventHandler = this._onUtteranceBegin;
-                    DnsEventHandler UtteranceBeginEventHandler;
+                    DnsEventHandler current = this._onUtteranceBegin;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         UtteranceBeginEventHandler = EventHandler;
-                         DnsEventHandler UtteranceBeginEventHandler1 = (DnsEventHandler)Delegate.Remove(UtteranceBeginEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onUtteranceBegin, UtteranceBeginEventHandler1, UtteranceBeginEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onUtteranceBegin, updated, snapshot);
                     }
-                    while (EventHandler != UtteranceBeginEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -306,27 +306,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsEventHandler EventHandler = this._onUtteranceEnd;
-                    DnsEventHandler UtteranceEndEventHandler;
+                    DnsEventHandler current = this._onUtteranceEnd;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         UtteranceEndEventHandler = EventHandler;
-                         DnsEventHandler UtteranceEndEventHandler1 = (DnsEventHandler)Delegate.Combine(UtteranceEndEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onUtteranceEnd, UtteranceEndEventHandler1, UtteranceEndEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onUtteranceEnd, updated, snapshot);
                     }
-                    while (EventHandler != UtteranceEndEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsEventHandler EventHandler = this._onUtteranceEnd;
-                    DnsEventHandler UtteranceEndEventHandler;
+                    DnsEventHandler current = this._onUtteranceEnd;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         UtteranceEndEventHandler = EventHandler;
-                         DnsEventHandler UtteranceEndEventHandler1 = (DnsEventHandler)Delegate.Remove(UtteranceEndEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onUtteranceEnd, UtteranceEndEventHandler1, UtteranceEndEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onUtteranceEnd, updated, snapshot);
                     }
-                    while (EventHandler != UtteranceEndEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -340,27 +340,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsEventHandler EventHandler = this._onScriptExecuted;
-                    DnsEventHandler ScriptExecutedEventHandler;
+                    DnsEventHandler current = this._onScriptExecuted;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         ScriptExecutedEventHandler = EventHandler;
-                         DnsEventHandler ScriptExecutedEventHandler1 = (DnsEventHandler)Delegate.Combine(ScriptExecutedEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onScriptExecuted, ScriptExecutedEventHandler1, ScriptExecutedEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onScriptExecuted, updated, snapshot);
                     }
-                    while (EventHandler != ScriptExecutedEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsEventHandler EventHandler = this._onScriptExecuted;
-                    DnsEventHandler ScriptExecutedEventHandler;
+                    DnsEventHandler current = this._onScriptExecuted;
+                    DnsEventHandler snapshot;
                     do
                     {
-                         ScriptExecutedEventHandler = EventHandler;
-                         DnsEventHandler ScriptExecutedEventHandler1 = (DnsEventHandler)Delegate.Remove(ScriptExecutedEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEventHandler>(ref this._onScriptExecuted, ScriptExecutedEventHandler1, ScriptExecutedEventHandler);
+                         snapshot = current;
+                         DnsEventHandler updated = (DnsEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEventHandler>(ref this._onScriptExecuted, updated, snapshot);
                     }
-                    while (EventHandler != ScriptExecutedEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -374,27 +374,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsEditorGetChangesEventHandler EventHandler = this._onGetChanges;
-                    DnsEditorGetChangesEventHandler EditorGetChangesEventHandler;
+                    DnsEditorGetChangesEventHandler current = this._onGetChanges;
+                    DnsEditorGetChangesEventHandler snapshot;
                     do
                     {
-                         EditorGetChangesEventHandler = EventHandler;
-                         DnsEditorGetChangesEventHandler EditorGetChangesEventHandler1 = (DnsEditorGetChangesEventHandler)Delegate.Combine(EditorGetChangesEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEditorGetChangesEventHandler>(ref this._onGetChanges, EditorGetChangesEventHandler1, EditorGetChangesEventHandler);
+                         snapshot = current;
+                         DnsEditorGetChangesEventHandler updated = (DnsEditorGetChangesEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEditorGetChangesEventHandler>(ref this._onGetChanges, updated, snapshot);
                     }
-                    while (EventHandler != EditorGetChangesEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsEditorGetChangesEventHandler EventHandler = this._onGetChanges;
-                    DnsEditorGetChangesEventHandler EditorGetChangesEventHandler;
+                    DnsEditorGetChangesEventHandler current = this._onGetChanges;
+                    DnsEditorGetChangesEventHandler snapshot;
                     do
                     {
-                         EditorGetChangesEventHandler = EventHandler;
-                         DnsEditorGetChangesEventHandler EditorGetChangesEventHandler1 = (DnsEditorGetChangesEventHandler)Delegate.Remove(EditorGetChangesEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEditorGetChangesEventHandler>(ref this._onGetChanges, EditorGetChangesEventHandler1, EditorGetChangesEventHandler);
+                         snapshot = current;
+                         DnsEditorGetChangesEventHandler updated = (DnsEditorGetChangesEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEditorGetChangesEventHandler>(ref this._onGetChanges, updated, snapshot);
                     }
-                    while (EventHandler != EditorGetChangesEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -408,27 +408,27 @@ namespace VRModuleLib.Dictation
           {
                add
                {
-                    DnsEditorMakeChangesEventHandler EventHandler = this._onMakeChanges;
-                    DnsEditorMakeChangesEventHandler EditorMakeChangesEventHandler;
+                    DnsEditorMakeChangesEventHandler current = this._onMakeChanges;
+                    DnsEditorMakeChangesEventHandler snapshot;
                     do
                     {
-                         EditorMakeChangesEventHandler = EventHandler;
-                         DnsEditorMakeChangesEventHandler EditorMakeChangesEventHandler1 = (DnsEditorMakeChangesEventHandler)Delegate.Combine(EditorMakeChangesEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEditorMakeChangesEventHandler>(ref this._onMakeChanges, EditorMakeChangesEventHandler1, EditorMakeChangesEventHandler);
+                         snapshot = current;
+                         DnsEditorMakeChangesEventHandler updated = (DnsEditorMakeChangesEventHandler)Delegate.Combine(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEditorMakeChangesEventHandler>(ref this._onMakeChanges, updated, snapshot);
                     }
-                    while (EventHandler != EditorMakeChangesEventHandler);
+                    while (current != snapshot);
                }
                remove
                {
-                    DnsEditorMakeChangesEventHandler EventHandler = this._onMakeChanges;
-                    DnsEditorMakeChangesEventHandler EditorMakeChangesEventHandler;
+                    DnsEditorMakeChangesEventHandler current = this._onMakeChanges;
+                    DnsEditorMakeChangesEventHandler snapshot;
                     do
                     {
-                         EditorMakeChangesEventHandler = EventHandler;
-                         DnsEditorMakeChangesEventHandler EditorMakeChangesEventHandler1 = (DnsEditorMakeChangesEventHandler)Delegate.Remove(EditorMakeChangesEventHandler, value);
-                         EventHandler = Interlocked.CompareExchange<DnsEditorMakeChangesEventHandler>(ref this._onMakeChanges, EditorMakeChangesEventHandler1, EditorMakeChangesEventHandler);
+                         snapshot = current;
+                         DnsEditorMakeChangesEventHandler updated = (DnsEditorMakeChangesEventHandler)Delegate.Remove(snapshot, value);
+                         current = Interlocked.CompareExchange<DnsEditorMakeChangesEventHandler>(ref this._onMakeChanges, updated, snapshot);
                     }
-                    while (EventHandler != EditorMakeChangesEventHandler);
+                    while (current != snapshot);
                }
           }
 
@@ -446,7 +446,7 @@ namespace VRModuleLib.Dictation
                DnsShared.DNSEngineControl.SpeakerClosing += new DgnEventHandler(DNSEngineControl_SpeakerClosing);
                DnsShared.DNSEngineControl.UtteranceBegin += new DgnEventHandler(DNSEngineControl_UtteranceBegin);
                DnsShared.DNSEngineControl.UtteranceEnd += new DgnEventHandler(DNSEngineControl_UtteranceEnd);
-               DnsShared.DNSMicBtnEvent.MicState += new DgnMicStateEventHandler(EventHub_MicState);
+               DnsShared.DNSMicBtnEvent.MicState += new DgnMicStateEventHandler(DNSMicBtnEvent_MicState);
                DnsShared.DNSDictEdit.PlaybackBeginning += new DgnEventHandler(DNSDictEdit_PlaybackBeginning);
                DnsShared.DNSDictEdit.PlaybackStopped += new DgnEventHandler(DNSDictEdit_PlaybackStopped);
                DnsShared.DNSDictEdit.PlaybackNowPlaying += new DgnPlaybackNowPlayingEventHandler(DNSDictEdit_PlaybackNowPlaying);
@@ -466,7 +466,7 @@ namespace VRModuleLib.Dictation
                DnsShared.DNSEngineControl.SpeakerClosing -= new DgnEventHandler(DNSEngineControl_SpeakerClosing);
                DnsShared.DNSEngineControl.UtteranceBegin -= new DgnEventHandler(DNSEngineControl_UtteranceBegin);
                DnsShared.DNSEngineControl.UtteranceEnd -= new DgnEventHandler(DNSEngineControl_UtteranceEnd);
-               DnsShared.DNSMicBtnEvent.MicState -= new DgnMicStateEventHandler(EventHub_MicState);
+               DnsShared.DNSMicBtnEvent.MicState -= new DgnMicStateEventHandler(DNSMicBtnEvent_MicState);
                DnsShared.DNSDictEdit.PlaybackBeginning -= new DgnEventHandler(DNSDictEdit_PlaybackBeginning);
                DnsShared.DNSDictEdit.PlaybackStopped -= new DgnEventHandler(DNSDictEdit_PlaybackStopped);
                DnsShared.DNSDictEdit.PlaybackNowPlaying -= new DgnPlaybackNowPlayingEventHandler(DNSDictEdit_PlaybackNowPlaying);
@@ -482,7 +482,7 @@ namespace VRModuleLib.Dictation
           /// The state is forwarded by value, so subscribers cannot change the engine's ref
           /// argument.
           /// </summary>
-          private void EventHub_MicState(ref short NewState)
+          private void DNSMicBtnEvent_MicState(ref short NewState)
           {
                // Only set MicStateChange to true if we needs to set it for any specific interfaces as after Dragon Engine is closed its raising this
                // event to the interface which is not expected.
