@@ -122,13 +122,13 @@ namespace VRModuleLib.Dictation
                               if (line != null)
                               {
                                    MixerLine oLine = (MixerLine)line;
-                                   oList.Add(oLine);
+                                   _recordingLines.Add(oLine);
                               }
                          }
                     }
-                    // One saved-detail slot per collected line, so the indexes match oList. The
-                    // array is sized only once, so lines added later are not saved.
-                    _MxObj = new mixerDetails[oList.Count];
+                    // One saved-detail slot per collected line, so the indexes match _recordingLines.
+                    // The array is sized only once, so lines added later are not saved.
+                    _savedLineVolumes = new mixerDetails[_recordingLines.Count];
                }
                catch (Exception ex)
                {
@@ -175,14 +175,14 @@ namespace VRModuleLib.Dictation
           {
                try
                {
-                    // This indexes _MxObj by the oList position, which relies on both having the
-                    // same length.
-                    for (int i = 0; i < oList.Count; i++)
+                    // This indexes _savedLineVolumes by the _recordingLines position, which relies on
+                    // both having the same length.
+                    for (int i = 0; i < _recordingLines.Count; i++)
                     {
-                         var line = oList[i];
-                         _MxObj[i]._iDeviceID = line.Mixer.DeviceId;
-                         _MxObj[i]._sLineName = line.Name;
-                         _MxObj[i]._iVolumeLevel = line.Volume;
+                         var line = _recordingLines[i];
+                         _savedLineVolumes[i]._iDeviceID = line.Mixer.DeviceId;
+                         _savedLineVolumes[i]._sLineName = line.Name;
+                         _savedLineVolumes[i]._iVolumeLevel = line.Volume;
                          line.Volume = 0;
                     }
                }
@@ -196,16 +196,16 @@ namespace VRModuleLib.Dictation
           {
                try
                {
-                    for (int i = 0; i < oList.Count; i++)
+                    for (int i = 0; i < _recordingLines.Count; i++)
                     {
-                         MixerLine oLine = oList[i];
+                         MixerLine oLine = _recordingLines[i];
                          // A saved level is matched by device ID and line name rather than by
                          // position, so a line with no saved entry keeps its current volume.
-                         for (int k = 0; k < _MxObj.Length; k++)
+                         for (int k = 0; k < _savedLineVolumes.Length; k++)
                          {
-                              if (oLine.Mixer.DeviceId == _MxObj[k]._iDeviceID && oLine.Name == _MxObj[k]._sLineName)
+                              if (oLine.Mixer.DeviceId == _savedLineVolumes[k]._iDeviceID && oLine.Name == _savedLineVolumes[k]._sLineName)
                               {
-                                   oLine.Volume = _MxObj[k]._iVolumeLevel;
+                                   oLine.Volume = _savedLineVolumes[k]._iVolumeLevel;
                               }
                          }
                     }
@@ -224,14 +224,14 @@ namespace VRModuleLib.Dictation
                public int _iVolumeLevel;
           }
 
-          private mixerDetails[] _MxObj;
+          private mixerDetails[] _savedLineVolumes;
           private int[] DevID;
 
           #endregion
 
-          #region Creating oList for storing Mixer volumes for XP
+          #region Recording lines whose volumes are stored for XP
 
-          private readonly List<MixerLine> oList = new List<MixerLine>();
+          private readonly List<MixerLine> _recordingLines = new List<MixerLine>();
 
           #endregion
 
