@@ -105,11 +105,11 @@ namespace VRModuleLib.Dictation
 		private void Create()
 		{
 			int nState;
-			int nState1;
+			int nNewState;
 
 			for (nState = 0; nState < MaxEngineStates; nState++)
-				for (nState1 = 0; nState1 < MaxEngineStates; nState1++)
-					m_stateMatrix[nState, nState1] = false;
+				for (nNewState = 0; nNewState < MaxEngineStates; nNewState++)
+					m_stateMatrix[nState, nNewState] = false;
 
 			m_stateMatrix[0, 1] = true;
 			m_stateMatrix[0, 4] = true;
